@@ -58,20 +58,20 @@ public class GameSetupGUI: MonoBehaviour
 			
 			// Destroy takes effect after this frame, so levelState is still readable on the next
 			// line; it stops the carried-over state reaching the next scene.
-			Destroy(levelState);
+			Destroy(levelState.gameObject);
 			AutoFade.LoadLevel(levelState.levelName, 0.10f, 0.10f, Color.black);
 			
 		} else if(nextButton != null && Input.GetMouseButtonUp(0) && nextButton.HitTest(Input.mousePosition))
 		{
 			AudioSource.PlayClipAtPoint(clickSFX, Input.mousePosition);
 			
-			Destroy(levelState);
+			Destroy(levelState.gameObject);
 			AutoFade.LoadLevel(levelState.nextLevelName, 0.10f, 0.10f, Color.black);
 		} else if(backButton != null && Input.GetMouseButtonUp(0) && backButton.HitTest(Input.mousePosition))
 		{
 			AudioSource.PlayClipAtPoint(clickSFX, Input.mousePosition);
 			
-			Destroy(levelState);
+			Destroy(levelState.gameObject);
 			AutoFade.LoadLevel("Menu", 0.10f, 0.10f, Color.black);
 		}
 	}
