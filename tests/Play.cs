@@ -14,11 +14,17 @@ static class Play
 		Directory.CreateDirectory(Path.GetDirectoryName(SaveFile));
 		File.Delete(SaveFile);
 		Application.persistentDataPath = Path.GetDirectoryName(SaveFile);
-		typeof(PermanentData).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		ForgetSavedData();
 		Screen.width = 960;
 		Screen.height = 640;
 		Scenes.Register();
 		Application.LoadLevel(name);
+	}
+
+	/// <summary>The next PermanentData.GetInstance() reads the file again.</summary>
+	public static void ForgetSavedData()
+	{
+		typeof(PermanentData).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	public static void Do(params string[] commands)
