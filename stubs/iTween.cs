@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { easeInSine, easeInOutSine, easeOutExpo }
-	public enum LoopType { none, loop }
+	public enum LoopType { loop }
 
 	private string kind;
 	private Func<Action<float>> begin;
@@ -95,7 +95,7 @@ public class iTween : MonoBehaviour
 		tween.delay = Number(args, "delay", 0);
 		// easeOutExpo is the library's default.
 		tween.ease = args["easetype"] == null ? EaseType.easeOutExpo : (EaseType)Enum.Parse(typeof(EaseType), args["easetype"].ToString(), true);
-		tween.loop = args["looptype"] is LoopType l && l == LoopType.loop;
+		tween.loop = args["looptype"] is LoopType;
 		if (tween.time <= 0 && tween.delay <= 0) tween.Advance(0);
 	}
 
