@@ -59,8 +59,8 @@ public class LevelSelectorGUI : MonoBehaviour {
 		else
 			prevButton.enabled = true;
 
-		// The last page index is levelList.Length / 8, so paging assumes eight selectors per page.
-		if (page == levelList.Length / 8)
+		// The last page index is (levelList.Length - 1) / 8, so paging assumes eight selectors per page.
+		if (page == (levelList.Length - 1) / 8)
 			nextButton.enabled = false;
 		else
 			nextButton.enabled = true;
@@ -175,7 +175,7 @@ public class LevelSelectorGUI : MonoBehaviour {
 	void HandlePress() {
 		for (int i = 0; i < selectors.Length; ++i) {
 
-			if (Input.GetMouseButtonUp(0) && selectors[i].bg.HitTest(Input.mousePosition)) {
+			if (Input.GetMouseButtonUp(0) && selectors[i].bg.enabled && selectors[i].bg.HitTest(Input.mousePosition)) {
 				AudioSource.PlayClipAtPoint(clickSFX, Input.mousePosition);
 
 				// Maps the tapped slot back to its levelList index for the current page.
@@ -203,7 +203,7 @@ public class LevelSelectorGUI : MonoBehaviour {
 		else if (Input.GetMouseButtonUp(0) && nextButton.HitTest(Input.mousePosition)) {
 			AudioSource.PlayClipAtPoint(clickSFX, Input.mousePosition);
 			// Clamped to the same last page that UpdateUI uses to hide the next button.
-			page = Mathf.Min(page + 1, levelList.Length / 8);
+			page = Mathf.Min(page + 1, (levelList.Length - 1) / 8);
 			UpdateUI();
 		}
 		else if (Input.GetMouseButtonUp(0) && homeButton.HitTest(Input.mousePosition)) {

@@ -16,6 +16,7 @@ public class PermanentData
     private Hashtable hashtable; //For in-memory data.
     private string inputContent = string.Empty; //Stores raw content of the file.
     private bool isTableModified;  
+    private bool isFileUnread; //The file exists but could not be read, so saving must not replace it.
     
 
     private PermanentData()
@@ -70,6 +71,7 @@ public class PermanentData
         catch (IOException ioe)
         {
             Debug.Log(ioe.StackTrace);
+            isFileUnread = File.Exists(FILEPATH);
         }
     }
 
@@ -220,8 +222,9 @@ public class PermanentData
      */
     public void SaveData()
     {
-        // Nothing is written unless SetValue has been called, either by the caller or by loading.
-        if (isTableModified)
+        // Nothing is written unless SetValue has been called, either by the caller or by loading,
+        // nor over a file that could not be read.
+        if (isTableModified && !isFileUnread)
         {
             //Build new save data.
             StringBuilder sb = new StringBuilder();

@@ -23,7 +23,7 @@ public class PlayerDiffuse : MonoBehaviour {
 		diffusableObj = GameObject.FindGameObjectWithTag("Diffusable");
 	}
 	
-	void FixedUpdate () {
+	void Update () {
 		if (Input.GetMouseButtonDown(0) && !gameObject.GetComponent<PlayerControl>().IsAnyControlButtonClicked() && !isDiffused && diffuseTimer == 0) {
 
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -39,7 +39,7 @@ public class PlayerDiffuse : MonoBehaviour {
 			diffuseTimer = 0.1f;
 		}
 
-		// Reissued every step until the copy is back, so the copy chases the player's current
+		// Reissued every frame until the copy is back, so the copy chases the player's current
 		// position.
 		if (diffuseTimer >= maxTimer) {
 			isReturning = true;
@@ -55,7 +55,7 @@ public class PlayerDiffuse : MonoBehaviour {
 			}
 		}
 
-		// This also runs every step while idle, keeping the timer at 0 and the original active.
+		// This also runs every frame while idle, keeping the timer at 0 and the original active.
 		if (!isDiffused && !isReturning) {
 			diffuseTimer = 0;			
 			Destroy(copy);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -31,9 +32,27 @@ public class JobTests
 		Assert.Equal("Level9", Play.Text("Slot1 level"));
 		Assert.False(Play.Shown("Slot2"));
 		Assert.False(Play.Shown("Next"));
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Play.Do("click 384 416");
+		Console.SetOut(console);
+		Assert.DoesNotContain("Error", log.ToString());
 		Play.Do("click 96 64");
 		Assert.Equal("Level1", Play.Text("Slot1 level"));
 		Play.Do("click 192 416", "wait 0.5");
+		Assert.Equal("Level1", Engine.scene);
+	}
+
+	[Fact]
+	public void SelectorWithEightLevelsHasOnePage()
+	{
+		Play.Scene("MenuLevelSelect");
+		LevelSelectorGUI gui = Play.Find("LevelSelectorGUI").GetComponent<LevelSelectorGUI>();
+		gui.levelList = gui.levelList.Take(8).ToArray();
+		Play.Do("wait 0.1");
+		Assert.False(Play.Shown("Next"));
+		Play.Do("click 864 64", "click 192 416", "wait 0.5");
 		Assert.Equal("Level1", Engine.scene);
 	}
 

@@ -47,6 +47,14 @@ public class RuleTests
 		Assert.Equal("text", data.GetStringValue("s", null));
 		data.DeleteAll();
 		Assert.Null(data.GetStringValue("s", null));
+		using (new FileStream(Play.SaveFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+		{
+			Play.ForgetSavedData();
+			data = PermanentData.GetInstance();
+		}
+		data.SetValue("1_score", 10);
+		data.SaveData();
+		Assert.Contains("s:text:System.String;", File.ReadAllText(Play.SaveFile));
 	}
 
 	[Fact]
