@@ -22,23 +22,20 @@ public class UIScaler : MonoBehaviour {
 		if (!initialized || scaled)
 			return;
 
-		// Holds pixel sizes, not percentages; their ratio is the screen aspect.
-		float xPerc = Screen.width;
-		float yPerc = Screen.height;
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
 		
 		if (guiText != null) {
-			float x = transform.localScale.x;
-			float y = transform.localScale.y;
 			// Height becomes width times aspect, so on 1600x900 a width of 0.1 gives height about
 			// 0.178.
-			transform.localScale = new Vector3(transform.localScale.x, x * xPerc / yPerc, transform.localScale.z);
+			transform.localScale = new Vector3(transform.localScale.x, transform.localScale.x * screenWidth / screenHeight, transform.localScale.z);
 		}
 		
 		if (guiTexture != null) {
 			float originalWidth = transform.guiTexture.texture.width;
 			float originalHeight = transform.guiTexture.texture.height;
 			// Also divides by the texture aspect so the image keeps its proportions on screen.
-			transform.localScale = new Vector3(transform.localScale.x, (transform.localScale.x) * xPerc / yPerc / (originalWidth / originalHeight), transform.localScale.z);
+			transform.localScale = new Vector3(transform.localScale.x, transform.localScale.x * screenWidth / screenHeight / (originalWidth / originalHeight), transform.localScale.z);
 		}
 	}
 }
