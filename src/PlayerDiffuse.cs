@@ -28,11 +28,11 @@ public class PlayerDiffuse : MonoBehaviour {
 
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// The target is 40 units along the tap ray from the camera.
-			Vector3 spawnPos = ray.origin + ray.direction * 40;
+			Vector3 targetPos = ray.origin + ray.direction * 40;
 
 			copy = (GameObject) Instantiate(diffusableObj, gameObject.transform.position, Quaternion.identity);
 			diffusableObj.SetActive(false);
-			iTween.MoveTo(copy, spawnPos, 5f);
+			iTween.MoveTo(copy, targetPos, 5f);
 			isDiffused = true;
 			// A nonzero start keeps the launch check (diffuseTimer == 0) false until the copy has
 			// returned.
