@@ -15,7 +15,7 @@ public class CameraZoom: MonoBehaviour
 	{
 		// Only defaultSize reaches the camera; the other limits and delta are not applied.
 		size = defaultSize;
-		attachedCam = GetComponent<Camera>() as Camera;
+		attachedCam = GetComponent<Camera>();
 		AdjustSize();
 	}
 	

@@ -10,7 +10,7 @@ public class GameSetupGUI: MonoBehaviour
 	
 	void Start()
 	{
-		levelState = GameObject.FindGameObjectWithTag("GameController").GetComponent<LevelState>() as LevelState;
+		levelState = GameObject.FindGameObjectWithTag("GameController").GetComponent<LevelState>();
 	}
 	
 	void Update() 

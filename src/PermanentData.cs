@@ -98,7 +98,7 @@ public class PermanentData
 
             // Only these four type names are read back. Entries of any other type are still
             // written by SaveData but dropped here.
-            switch (p[2].ToString())
+            switch (p[2])
             {
                 case "System.Int32":
                     // Passing true means a key that appears twice in the file keeps its later
@@ -245,7 +245,7 @@ public class PermanentData
             }
 
             //Save new save data.
-            using (StreamWriter sw = System.IO.File.CreateText(FILEPATH))
+            using (StreamWriter sw = File.CreateText(FILEPATH))
             {
                 sw.WriteLine(sb.ToString());
             }
