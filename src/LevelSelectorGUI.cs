@@ -65,10 +65,9 @@ public class LevelSelectorGUI : MonoBehaviour {
 		else
 			nextButton.enabled = true;
 
-		int i = 0;
 		// First level on this page. The slot is i modulo selectors.Length, so with 8 selectors
 		// page 1 starts at level 8 in slot 0.
-		i = page * selectors.Length;
+		int i = page * selectors.Length;
 		for (; i < (page + 1) * selectors.Length; ++i) {
 			if (i >= levelList.Length)
 				break;
@@ -183,8 +182,8 @@ public class LevelSelectorGUI : MonoBehaviour {
 				LevelSelector selectedSelector = levelList[selectedLevelIndex];
 
 				if (selectedSelector.locked) {
-					string _level = levelList[selectedLevelIndex - 1].levelName;
-					Subtext.GetInstance().Display(string.Format("Requires at least {0} score in {1} to unlock.", selectedSelector.minRequiredScore, _level), 2.0f);
+					string previousLevelName = levelList[selectedLevelIndex - 1].levelName;
+					Subtext.GetInstance().Display(string.Format("Requires at least {0} score in {1} to unlock.", selectedSelector.minRequiredScore, previousLevelName), 2.0f);
 				}
 				else {
 					// The main menu keeps this music alive across scene loads, so it has to be
